@@ -1,0 +1,7 @@
+namespace ZimbratoOffice365Migration
+{
+    class OLMFileInfo
+    {
+        public string FullFilePath { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZimbratoOffice365Migration
+{
+    class OLMFolderInfo
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZimbratoOffice365Migration
+{
+    class xFileInfo
+    {
+        public SevenZip.ArchiveFileInfo entry { get; set; }
+    }
+}
