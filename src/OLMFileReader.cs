@@ -842,7 +842,7 @@ namespace ZimbratoOffice365Migration
             Aspose.Email.Mapi.MapiMessage mapiMessage = new MapiMessage();
             string MimeFile = this.tempPath + "\\empemail.eml";
 
-            createeml(MimeFile, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, TempMessage.MessageInfo.Subject);
+            createeml(MimeFile, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, this.ReverseUnSignedChar(TempMessage.MessageInfo.Subject));
 
             Aspose.Email.MailMessage mailMessage = Aspose.Email.MailMessage.Load(MimeFile);
             if (TempMessage.MessageInfo.EmailAttachments != null && TempMessage.MessageInfo.EmailAttachments.Count > 0)
@@ -903,7 +903,7 @@ namespace ZimbratoOffice365Migration
         }
         public String WriteOLMAttachment(string attachmentname, string attachmentArchivePath, List<OLMFileInfo> olmfileInfo)
         {
-            string filepath = this.tempPath + attachmentname;
+            string filepath = this.tempPath + "\\" + attachmentname;
             try
             {
                 if (File.Exists(filepath))

@@ -59,7 +59,7 @@ namespace ZimbratoOffice365Migration.Tests
                 Assert.Equal("Bob Ray", (string)person["NameInfo"]["DisplayName"]);
                 Assert.Equal(3, lines.Length);
                 Guid name;
-                Assert.Empty(Directory.GetDirectories(Path.GetTempPath()).Except(tempFolders).Where(path => Guid.TryParse(Path.GetFileName(path), out name)));
+                Assert.DoesNotContain(Directory.GetDirectories(Path.GetTempPath()).Except(tempFolders), path => Guid.TryParse(Path.GetFileName(path), out name));
             }
             finally
             {
