@@ -2569,7 +2569,7 @@ namespace ZimbratoOffice365Migration
                                             }
                                             try
                                             {
-                                                if (IsNumeric(startDate))
+                                                if (IsNumeric(startDate.Replace(" ", "").Replace(":", "")))
                                                 {
                                                     if (startDate.Length > 8)
                                                     {
@@ -2617,7 +2617,7 @@ namespace ZimbratoOffice365Migration
                                             }
                                             try
                                             {
-                                                if (IsNumeric(endDate))
+                                                if (IsNumeric(endDate.Replace(" ", "").Replace(":", "")))
                                                 {
                                                     if (endDate.Length > 8)
                                                     {
@@ -3107,7 +3107,7 @@ namespace ZimbratoOffice365Migration
                     {
                         try
                         {
-                            if (Path.GetExtension(FileName.ToLower()) == ".eml.meta")
+                            if (FileName.ToLower().EndsWith(".eml.meta"))
                             {
                             }
                             else
@@ -3173,7 +3173,7 @@ namespace ZimbratoOffice365Migration
                                                 }
                                                 try
                                                 {
-                                                    if (IsNumeric(startDate))
+                                                    if (IsNumeric(startDate.Replace(" ", "").Replace(":", "")))
                                                     {
                                                         if (startDate.Length > 8)
                                                         {
@@ -3221,7 +3221,7 @@ namespace ZimbratoOffice365Migration
                                                 }
                                                 try
                                                 {
-                                                    if (IsNumeric(endDate))
+                                                    if (IsNumeric(endDate.Replace(" ", "").Replace(":", "")))
                                                     {
                                                         if (endDate.Length > 8)
                                                         {
@@ -3648,7 +3648,7 @@ namespace ZimbratoOffice365Migration
                     {
                         try
                         {
-                            if (Path.GetExtension(FileName.ToLower()) == ".eml.meta")
+                            if (FileName.ToLower().EndsWith(".eml.meta"))
                             {
                             }
                             else
@@ -3714,7 +3714,7 @@ namespace ZimbratoOffice365Migration
                                                 }
                                                 try
                                                 {
-                                                    if (IsNumeric(startDate))
+                                                    if (IsNumeric(startDate.Replace(" ", "").Replace(":", "")))
                                                     {
                                                         if (startDate.Length > 8)
                                                         {
@@ -3762,7 +3762,7 @@ namespace ZimbratoOffice365Migration
                                                 }
                                                 try
                                                 {
-                                                    if (IsNumeric(endDate))
+                                                    if (IsNumeric(endDate.Replace(" ", "").Replace(":", "")))
                                                     {
                                                         if (endDate.Length > 8)
                                                         {

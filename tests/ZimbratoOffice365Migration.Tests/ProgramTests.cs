@@ -68,6 +68,33 @@ namespace ZimbratoOffice365Migration.Tests
         }
 
         [Fact]
+        public void ZimbraExportPrintsItemsAndSkipsMessageMeta()
+        {
+            string contact = ZimbraTests.Meta(6, "Ann Lee", "d9:firstName3:Ann8:lastName3:Leee");
+            Dictionary<string, string> files = new Dictionary<string, string> { { "Inbox/1.eml", ZimbraTests.Eml }, { "Inbox/1.eml.meta", ZimbraTests.Meta(5, "Lunch", "d1:ae") }, { "Contacts/2.meta", contact } };
+            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(folder);
+            try
+            {
+                string export = Path.Combine(folder, "export.tgz");
+                TestArchive.Write(export, files);
+
+                string[] lines = Run(export);
+
+                Assert.Equal(3, lines.Length);
+                Assert.Equal("0", lines[0]);
+                Assert.Equal("IPM.Note", (string)JObject.Parse(lines[1])["MessageClass"]);
+                Assert.Equal("Lunch", (string)JObject.Parse(lines[1])["Subject"]);
+                Assert.Equal("IPM.Contact", (string)JObject.Parse(lines[2])["MessageClass"]);
+                Assert.Equal("Ann", (string)JObject.Parse(lines[2])["NameInfo"]["GivenName"]);
+            }
+            finally
+            {
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
         public void MissingArchivePrintsUsageAndFails()
         {
             Assert.Equal("1", Run()[0]);
