@@ -36,15 +36,11 @@ namespace ZimbratoOffice365Migration.Tests
                 + "<OPFMessageCopyAttachmentList><messageAttachment OPFAttachmentName=\"a.txt\" OPFAttachmentURL=\"Local/Files/1\"/></OPFMessageCopyAttachmentList></email></emails>";
             string contact = "<contacts><contact><OPFContactCopyDisplayName>Bob Ray</OPFContactCopyDisplayName></contact></contacts>";
             Dictionary<string, string> files = new Dictionary<string, string> { { "Local/Inbox/m1.xml", email }, { "Local/Files/1", "12345" }, { "Local/Contacts/c1.xml", contact } };
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            try
+            using (TestArchive archive = new TestArchive(".olm", files))
             {
-                string olm = Path.Combine(folder, "mail.olm");
-                TestArchive.Write(olm, files);
                 string[] tempFolders = Directory.GetDirectories(Path.GetTempPath());
 
-                string[] lines = Run(olm);
+                string[] lines = Run(archive.ArchivePath);
 
                 Assert.Equal(new[] { "0" }, lines.Take(1));
                 JObject message = JObject.Parse(lines[1]);
@@ -61,10 +57,6 @@ namespace ZimbratoOffice365Migration.Tests
                 Guid name;
                 Assert.DoesNotContain(Directory.GetDirectories(Path.GetTempPath()).Except(tempFolders), path => Guid.TryParse(Path.GetFileName(path), out name));
             }
-            finally
-            {
-                Directory.Delete(folder, true);
-            }
         }
 
         [Fact]
@@ -72,14 +64,9 @@ namespace ZimbratoOffice365Migration.Tests
         {
             string contact = ZimbraTests.Meta(6, "Ann Lee", "d9:firstName3:Ann8:lastName3:Leee");
             Dictionary<string, string> files = new Dictionary<string, string> { { "Inbox/1.eml", ZimbraTests.Eml }, { "Inbox/1.eml.meta", ZimbraTests.Meta(5, "Lunch", "d1:ae") }, { "Contacts/2.meta", contact } };
-            string folder = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(folder);
-            try
+            using (TestArchive archive = new TestArchive(".tgz", files))
             {
-                string export = Path.Combine(folder, "export.tgz");
-                TestArchive.Write(export, files);
-
-                string[] lines = Run(export);
+                string[] lines = Run(archive.ArchivePath);
 
                 Assert.Equal(3, lines.Length);
                 Assert.Equal("0", lines[0]);
@@ -87,10 +74,6 @@ namespace ZimbratoOffice365Migration.Tests
                 Assert.Equal("Lunch", (string)JObject.Parse(lines[1])["Subject"]);
                 Assert.Equal("IPM.Contact", (string)JObject.Parse(lines[2])["MessageClass"]);
                 Assert.Equal("Ann", (string)JObject.Parse(lines[2])["NameInfo"]["GivenName"]);
-            }
-            finally
-            {
-                Directory.Delete(folder, true);
             }
         }
 

@@ -29,7 +29,7 @@ namespace ZimbratoOffice365Migration.Tests
         public string ArchivePath { get; set; }
         public OLMFileReader Reader { get; set; }
 
-        public static void Write(string path, Dictionary<string, string> files)
+        private static void Write(string path, Dictionary<string, string> files)
         {
             using (FileStream stream = File.Create(path))
             {
