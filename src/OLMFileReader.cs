@@ -90,10 +90,10 @@ namespace ZimbratoOffice365Migration
                     {
                         mapiTask.Subject = ReverseUnSignedChar(taskInfoData.OPFTaskCopyName);
                     }
-                    //Set task subject 
+                    //Set note 
                     if (!string.IsNullOrEmpty(taskInfoData.OPFTaskCopyNote))
                     {
-                        mapiTask.Subject = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
+                        mapiTask.Body = ReverseUnSignedChar(taskInfoData.OPFTaskCopyNote);
                     }
                     //Set note 
                     if (!string.IsNullOrEmpty(taskInfoData.OPFTaskCopyNotePlain))
@@ -689,7 +689,7 @@ namespace ZimbratoOffice365Migration
                 //Set name suffix
                 if (!string.IsNullOrEmpty(contactInfoData.OPFContactCopySetNameSuffix))
                 {
-                    mapiContact.NameInfo.Initials = contactInfoData.OPFContactCopySetNameSuffix;
+                    mapiContact.NameInfo.Generation = contactInfoData.OPFContactCopySetNameSuffix;
                 }
                 //Spouses name
                 if (!string.IsNullOrEmpty(contactInfoData.OPFContactCopySpousesName))
@@ -3522,7 +3522,10 @@ namespace ZimbratoOffice365Migration
                                             aMailMessage.SenderName = sender;
                                             aMailMessage.SenderEmailAddress = sender;
                                             aMailMessage.DeliveryTime = emiDate;
-                                            aMailMessage.SetBodyContent(xbodyHtml, BodyContentType.Html);
+                                            if (!string.IsNullOrEmpty(xbodyHtml))
+                                            {
+                                                aMailMessage.SetBodyContent(xbodyHtml, BodyContentType.Html);
+                                            }
                                             File.Delete(saveEmlPath);
                                         }
                                         else
@@ -3533,7 +3536,10 @@ namespace ZimbratoOffice365Migration
                                             aMailMessage.SenderName = sender;
                                             aMailMessage.SenderEmailAddress = sender;
                                             aMailMessage.DeliveryTime = emiDate;
-                                            aMailMessage.SetBodyContent(xbodyHtml, BodyContentType.Html);
+                                            if (!string.IsNullOrEmpty(xbodyHtml))
+                                            {
+                                                aMailMessage.SetBodyContent(xbodyHtml, BodyContentType.Html);
+                                            }
                                             File.Delete(saveEmlPath);
                                         }
 
@@ -3637,9 +3643,10 @@ namespace ZimbratoOffice365Migration
                         {
                             FilePath = PathCombine(temppath, GetFormNumber() + Path.GetExtension(FileName));
                             tempName = FilePath;
-                            FileStream fstr = new FileStream(FilePath, FileMode.Create);
-                            zipfile.ExtractFile(entry.FileName, fstr);
-                            fstr.Close();
+                            using (FileStream fstr = new FileStream(FilePath, FileMode.Create))
+                            {
+                                zipfile.ExtractFile(entry.FileName, fstr);
+                            }
                         }
                         catch { }
                     }
@@ -4231,7 +4238,7 @@ namespace ZimbratoOffice365Migration
                                 if (tempCompareValue == "et") //end time
                                 {
                                     int tempIndex = indexTemp + 2;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string strt_date = strList[tempIndex].ToString();
                                         strt_date = strt_date.Substring(0, strt_date.Length - 1);
@@ -4243,7 +4250,7 @@ namespace ZimbratoOffice365Migration
                                 if (tempCompareValue == "st") // start time
                                 {
                                     int tempIndex = indexTemp + 2;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string start_date = strList[tempIndex].ToString();
                                         start_date = start_date.Substring(0, start_date.Length - 1);
@@ -4255,7 +4262,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("desc"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string htmlDes = strList[tempIndex].ToString();
                                         xTemp.key = "desc";
@@ -4282,7 +4289,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("descH"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string htmlDes = strList[tempIndex].ToString();
                                         xTemp.key = "descH";
@@ -4309,7 +4316,7 @@ namespace ZimbratoOffice365Migration
                                 if (tempCompareValue == "frag")
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string frag = strList[tempIndex].ToString();
                                         frag = frag.Substring(0, frag.Length - 1);
@@ -4321,7 +4328,7 @@ namespace ZimbratoOffice365Migration
                                 if (tempCompareValue == "l")
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string loc = strList[tempIndex].ToString();
                                         loc = loc.Substring(0, loc.Length - 1);
@@ -4333,7 +4340,7 @@ namespace ZimbratoOffice365Migration
                                 if (tempCompareValue == "status")
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string status = strList[tempIndex].ToString();
                                         status = status.Substring(0, status.Length - 1);
@@ -4345,7 +4352,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("company"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string comp_name = strList[tempIndex].ToString();
                                         comp_name = comp_name.Substring(0, comp_name.Length - 1);
@@ -4357,7 +4364,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("birthday"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string birthday = strList[tempIndex].ToString();
                                         strList[tempIndex] = birthday;
@@ -4369,10 +4376,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("firstName"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string firstName = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(firstName, "[0-9]", "");
+                                        strList[tempIndex] = Regex.Replace(firstName, "[0-9]+$", "");
                                         xTemp.key = "firstName";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4381,10 +4388,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homeCity"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homeCity = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(homeCity, "[0-9]", "");
+                                        strList[tempIndex] = Regex.Replace(homeCity, "[0-9]+$", "");
                                         xTemp.key = "homeCity";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4393,10 +4400,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homeCountry"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homeCountry = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(homeCountry, "[0-9]", "");
+                                        strList[tempIndex] = Regex.Replace(homeCountry, "[0-9]+$", "");
                                         xTemp.key = "homeCountry";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4405,10 +4412,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homePostalCode"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homePostalCode = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(homePostalCode, "[0-9]", "");
+                                        strList[tempIndex] = homePostalCode.Substring(0, Math.Min(homePostalCode.Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         xTemp.key = "homePostalCode";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4417,10 +4424,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homeState"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homeState = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(homeState, "[0-9]", "");
+                                        strList[tempIndex] = Regex.Replace(homeState, "[0-9]+$", "");
                                         xTemp.key = "homeState";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4429,10 +4436,10 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homeStreet"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homeStreet = strList[tempIndex].ToString();
-                                        strList[tempIndex] = Regex.Replace(homeStreet, "[0-9]", "");
+                                        strList[tempIndex] = homeStreet.Substring(0, Math.Min(homeStreet.Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         xTemp.key = "homeStreet";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4441,7 +4448,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("homeURL"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string homeURL = strList[tempIndex].ToString();
                                         xTemp.key = "homeURL";
@@ -4452,7 +4459,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("jobTitle"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string jobTitle = strList[tempIndex].ToString();
                                         xTemp.key = "jobTitle";
@@ -4464,40 +4471,40 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("middleName"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string middleName = strList[tempIndex].ToString();
                                         xTemp.key = "middleName";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
                                         listX.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("lastName"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string lastName = strList[tempIndex].ToString();
                                         xTemp.key = "lastName";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
                                         listX.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("mobilePhone"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string mobilePhone = strList[tempIndex].ToString();
                                         xTemp.key = "mobilePhone";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         listX.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("notesHtml"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string notesHtml = strList[tempIndex].ToString();
                                         xTemp.key = "notesHtml";
@@ -4525,7 +4532,7 @@ namespace ZimbratoOffice365Migration
                                     if (strList[indexTemp].Contains("notes"))
                                     {
                                         int tempIndex = indexTemp + 1;
-                                        if (tempIndex <= strList.Count())
+                                        if (tempIndex < strList.Count())
                                         {
                                             string notesHtml = strList[tempIndex].ToString();
                                             xTemp.key = "notes";
@@ -4551,7 +4558,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("otherCity"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string otherCity = strList[tempIndex].ToString();
                                         xTemp.key = "otherCity";
@@ -4563,7 +4570,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("otherCountry"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string otherCountry = strList[tempIndex].ToString();
                                         xTemp.key = "otherCountry";
@@ -4575,11 +4582,11 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("otherPostalCode"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string otherPostalCode = strList[tempIndex].ToString();
                                         xTemp.key = "otherPostalCode";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         listX.Add(xTemp);
 
                                     }
@@ -4588,7 +4595,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("otherState"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string otherState = strList[tempIndex].ToString();
                                         xTemp.key = "otherState";
@@ -4600,11 +4607,11 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("otherStreet"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string otherStreet = strList[tempIndex].ToString();
                                         xTemp.key = "otherStreet";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         listX.Add(xTemp);
 
                                     }
@@ -4612,7 +4619,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("workCity"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string workCity = strList[tempIndex].ToString();
                                         xTemp.key = "workCity";
@@ -4624,7 +4631,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("workCountry"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string workCountry = strList[tempIndex].ToString();
                                         xTemp.key = "workCountry";
@@ -4636,11 +4643,11 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("workPostalCode"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string workPostalCode = strList[tempIndex].ToString();
                                         xTemp.key = "workPostalCode";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         listX.Add(xTemp);
 
                                     }
@@ -4649,7 +4656,7 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("workState"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string workState = strList[tempIndex].ToString();
                                         xTemp.key = "workState";
@@ -4661,11 +4668,11 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("workStreet"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string workStreet = strList[tempIndex].ToString();
                                         xTemp.key = "workStreet";
-                                        xTemp.value = strList[tempIndex];
+                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
                                         listX.Add(xTemp);
 
                                     }
@@ -4674,13 +4681,13 @@ namespace ZimbratoOffice365Migration
                                 if (strList[indexTemp].Contains("email"))
                                 {
                                     int tempIndex = indexTemp + 1;
-                                    if (tempIndex <= strList.Count())
+                                    if (tempIndex < strList.Count())
                                     {
                                         string email = strList[tempIndex].ToString();
                                         xTemp.key = "email";
                                         xTemp.value = strList[tempIndex];
 
-                                        xTemp.value = Regex.Replace(xTemp.value, "[0-9]", "");
+                                        xTemp.value = Regex.Replace(xTemp.value, "[0-9]+$", "");
                                         listX.Add(xTemp);
 
                                     }
@@ -4751,8 +4758,10 @@ namespace ZimbratoOffice365Migration
                         raw = RemoveUnSignedChar(raw);
                         tempstring.Close();
                         System.IO.File.WriteAllText(temppath1, raw);
-                        XDocument document = XDocument.Load(XmlReader.Create(temppath1));
+                        XmlReader reader = XmlReader.Create(temppath1);
+                        XDocument document = XDocument.Load(reader);
                         TempMessage = ParseOLMFile(document.Root);
+                        reader.Close();
                     }
                    
                 }

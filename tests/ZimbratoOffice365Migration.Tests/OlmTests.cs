@@ -167,9 +167,9 @@ namespace ZimbratoOffice365Migration.Tests
         }
 
         [Fact]
-        public void TaskTakesNoteOverNameAsSubject()
+        public void TaskKeepsNameAsSubjectAndNoteAsBody()
         {
-            string xml = "<tasks><task><OPFTaskCopyName>Name</OPFTaskCopyName><OPFTaskCopyNote>Call Bob</OPFTaskCopyNote>"
+            string xml = "<tasks><task><OPFTaskCopyName>Call Bob</OPFTaskCopyName><OPFTaskCopyNote>About the plan</OPFTaskCopyNote>"
                 + "<OPFTaskCopyNotePlain>About the plan</OPFTaskCopyNotePlain><OPFTaskCopyReminderTime>2024-04-01T08:00:00</OPFTaskCopyReminderTime>"
                 + "<OPFTaskCopyDueDateTime>2024-04-02T17:00:00</OPFTaskCopyDueDateTime></task></tasks>";
             using (TestArchive archive = Olm(xml))

@@ -90,7 +90,7 @@ namespace ZimbratoOffice365Migration.Tests
         [Fact]
         public void ContactMetaGivesContact()
         {
-            string metadata = "d9:firstName3:Ann7:company4:Acme5:email15:ann@example.org8:homeCity4:Lyon8:workCity5:Paris8:lastName3:Leee";
+            string metadata = "d9:firstName3:Ann7:company4:Acme5:email19:ann2024@example.org8:homeCity4:Lyon14:homePostalCode5:690018:lastName3:Lee8:workCity5:Paris14:workPostalCode5:75001e";
             using (TestArchive archive = Export(".zip", "Contacts/2.meta", Meta(6, "Ann Lee", metadata)))
             {
                 MapiMessage message = Extract(archive, "Contacts/2.meta");
@@ -100,9 +100,12 @@ namespace ZimbratoOffice365Migration.Tests
                 Assert.Equal("Ann Lee", message.Subject);
                 Assert.Equal("Ann", contact.NameInfo.GivenName);
                 Assert.Equal("Acme", contact.ProfessionalInfo.CompanyName);
-                Assert.Equal("ann@example.org", contact.ElectronicAddresses.Email1.EmailAddress);
+                Assert.Equal("ann2024@example.org", contact.ElectronicAddresses.Email1.EmailAddress);
                 Assert.Equal("Lyon", contact.PhysicalAddresses.HomeAddress.City);
+                Assert.Equal("69001", contact.PhysicalAddresses.HomeAddress.PostalCode);
                 Assert.Equal("Paris", contact.PhysicalAddresses.WorkAddress.City);
+                Assert.Equal("75001", contact.PhysicalAddresses.WorkAddress.PostalCode);
+                Assert.Equal("Lee", contact.NameInfo.Surname);
                 Assert.Equal("Acme", (string)message.Properties["ProfessionalInfo"]["CompanyName"]);
             }
         }
@@ -147,9 +150,9 @@ namespace ZimbratoOffice365Migration.Tests
         }
 
         [Fact]
-        public void TimedStartAndEndSurviveInReadersOfFilesOnDisk()
+        public void ReadersOfFilesOnDiskKeepTimedStartEndAndPlainBody()
         {
-            string metadata = "d2:st1:d15:20240105T0930002:et1:d15:20240105T1030004:name3:Fooe";
+            string metadata = "d2:st1:d15:20240105T0930002:et1:d15:20240105T1030004:desc9:Utilities4:dinv1:0e";
             using (TestArchive archive = Export(".tgz", "Tasks/6.meta", Meta(15, "Call", metadata)))
             {
                 string tempName;
@@ -163,6 +166,8 @@ namespace ZimbratoOffice365Migration.Tests
                 Assert.Equal(new DateTime(2024, 1, 5, 10, 30, 0), (DateTime)extracted.Properties["DueDate"]);
                 Assert.Equal(new DateTime(2024, 1, 5, 9, 30, 0).ToLocalTime(), (DateTime)loaded.Properties["StartDate"]);
                 Assert.Equal(new DateTime(2024, 1, 5, 10, 30, 0).ToLocalTime(), (DateTime)loaded.Properties["DueDate"]);
+                Assert.Equal("Utilities", extracted.Body);
+                Assert.Equal("Utilities", loaded.Body);
             }
         }
 

@@ -8,6 +8,6 @@ namespace Aspose.Email.Mapi
         public string MiddleName { get; set; }
         public string Surname { get; set; }
         public string Nickname { get; set; }
-        public string Initials { get; set; }
+        public string Generation { get; set; }
     }
 }

@@ -1,4 +1,5 @@
 // Stand-in for what Aspose.Email's MAPI items share (a paid library, not used here): message class, subject and bodies.
+// An item holds one body: setting it in one form drops the other.
 // Saving an item writes it as JSON, a plain stand-in for the .msg format that MapiMessage.FromFile reads back.
 using System.IO;
 using Newtonsoft.Json;
@@ -17,10 +18,12 @@ namespace Aspose.Email.Mapi
             if (contentType == BodyContentType.Html)
             {
                 BodyHtml = content;
+                Body = null;
             }
             else
             {
                 Body = content;
+                BodyHtml = null;
             }
         }
 
