@@ -4194,6 +4194,16 @@ namespace ZimbratoOffice365Migration
             }
             return outResults;
         }
+        /// <summary>
+        /// Cut a split metadata value, which ends with the length of the key after it, to the length its own key element ends with
+        /// </summary>
+        /// <param name="value">Value element</param>
+        /// <param name="keyElement">Key element before it</param>
+        /// <returns>At most all but the value's last character</returns>
+        private string CutToKeyLength(string value, string keyElement)
+        {
+            return value.Substring(0, Math.Min(value.Length - 1, int.Parse(Regex.Match(keyElement, "[0-9]+$").Value)));
+        }
         public MetaParentNode LoadZimbraMetaData(string filepath)
         {
             MetaParentNode mrp = null;
@@ -4415,7 +4425,7 @@ namespace ZimbratoOffice365Migration
                                     if (tempIndex < strList.Count())
                                     {
                                         string homePostalCode = strList[tempIndex].ToString();
-                                        strList[tempIndex] = homePostalCode.Substring(0, Math.Min(homePostalCode.Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        strList[tempIndex] = CutToKeyLength(homePostalCode, el);
                                         xTemp.key = "homePostalCode";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4439,7 +4449,7 @@ namespace ZimbratoOffice365Migration
                                     if (tempIndex < strList.Count())
                                     {
                                         string homeStreet = strList[tempIndex].ToString();
-                                        strList[tempIndex] = homeStreet.Substring(0, Math.Min(homeStreet.Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        strList[tempIndex] = CutToKeyLength(homeStreet, el);
                                         xTemp.key = "homeStreet";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4497,7 +4507,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         string mobilePhone = strList[tempIndex].ToString();
                                         xTemp.key = "mobilePhone";
-                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
                                     }
                                 }
@@ -4586,7 +4596,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         string otherPostalCode = strList[tempIndex].ToString();
                                         xTemp.key = "otherPostalCode";
-                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
 
                                     }
@@ -4611,7 +4621,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         string otherStreet = strList[tempIndex].ToString();
                                         xTemp.key = "otherStreet";
-                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
 
                                     }
@@ -4647,7 +4657,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         string workPostalCode = strList[tempIndex].ToString();
                                         xTemp.key = "workPostalCode";
-                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
 
                                     }
@@ -4672,7 +4682,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         string workStreet = strList[tempIndex].ToString();
                                         xTemp.key = "workStreet";
-                                        xTemp.value = strList[tempIndex].Substring(0, Math.Min(strList[tempIndex].Length - 1, int.Parse(Regex.Match(el, "[0-9]+$").Value)));
+                                        xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
 
                                     }
