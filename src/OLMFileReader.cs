@@ -858,13 +858,13 @@ namespace ZimbratoOffice365Migration
                         string fileName = "";
                         foreach (NodeAttibute attribute in attachment.Attachment)
                         {
-                            if (attribute.Name.ToLower().ToString() == "opfattachmentname")
+                            if (attribute.Name.ToLower() == "opfattachmentname")
                             {
-                                opfName = attribute.Value.ToString();
+                                opfName = attribute.Value;
                             }
-                            else if (attribute.Name.ToLower().ToString() == "opfattachmenturl")
+                            else if (attribute.Name.ToLower() == "opfattachmenturl")
                             {
-                                opfUrl = this.ReverseUnSignedChar(attribute.Value.ToString());
+                                opfUrl = this.ReverseUnSignedChar(attribute.Value);
                             }
                         }
                         //Write file
@@ -896,8 +896,8 @@ namespace ZimbratoOffice365Migration
             }
             mapiMessage = MapiMessage.FromMailMessage(mailMessage);
             mapiMessage.MessageClass = "IPM.Note";
-            mapiMessage.DeliveryTime = Convert.ToDateTime(mailMessage.Date);
-            mapiMessage.ClientSubmitTime = Convert.ToDateTime(mailMessage.Date);
+            mapiMessage.DeliveryTime = mailMessage.Date;
+            mapiMessage.ClientSubmitTime = mailMessage.Date;
             return mapiMessage;
 
         }
@@ -4220,7 +4220,7 @@ namespace ZimbratoOffice365Migration
                 foreach (string node in nodes.Keys)
                 {
                     MetaRootNode mtemp = new MetaRootNode();
-                    mtemp.key = node.ToString();
+                    mtemp.key = node;
                     mtemp.value = nodes[node];
                     listMnr.Add(mtemp);
                     if (node == "metadata")
@@ -4250,7 +4250,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 2;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string strt_date = strList[tempIndex].ToString();
+                                        string strt_date = strList[tempIndex];
                                         strt_date = strt_date.Substring(0, strt_date.Length - 1);
                                         xTemp.key = "enddate";
                                         xTemp.value = strt_date;
@@ -4262,7 +4262,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 2;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string start_date = strList[tempIndex].ToString();
+                                        string start_date = strList[tempIndex];
                                         start_date = start_date.Substring(0, start_date.Length - 1);
                                         xTemp.key = "startdate";
                                         xTemp.value = start_date;
@@ -4274,7 +4274,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string htmlDes = strList[tempIndex].ToString();
+                                        string htmlDes = strList[tempIndex];
                                         xTemp.key = "desc";
                                         string temp = strTemp;
                                         temp = temp.Replace("\n", "---NEWLINE---");
@@ -4301,7 +4301,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string htmlDes = strList[tempIndex].ToString();
+                                        string htmlDes = strList[tempIndex];
                                         xTemp.key = "descH";
                                         string temp = strTemp;
                                         temp = temp.Replace("\n", "---NEWLINE---");
@@ -4328,7 +4328,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string frag = strList[tempIndex].ToString();
+                                        string frag = strList[tempIndex];
                                         frag = frag.Substring(0, frag.Length - 1);
                                         xTemp.key = "frag";
                                         xTemp.value = frag;
@@ -4340,7 +4340,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string loc = strList[tempIndex].ToString();
+                                        string loc = strList[tempIndex];
                                         loc = loc.Substring(0, loc.Length - 1);
                                         xTemp.key = "location";
                                         xTemp.value = loc;
@@ -4352,7 +4352,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string status = strList[tempIndex].ToString();
+                                        string status = strList[tempIndex];
                                         status = status.Substring(0, status.Length - 1);
                                         xTemp.key = "status";
                                         xTemp.value = status;
@@ -4364,7 +4364,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string comp_name = strList[tempIndex].ToString();
+                                        string comp_name = strList[tempIndex];
                                         comp_name = comp_name.Substring(0, comp_name.Length - 1);
                                         xTemp.key = "company";
                                         xTemp.value = comp_name;
@@ -4376,7 +4376,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string birthday = strList[tempIndex].ToString();
+                                        string birthday = strList[tempIndex];
                                         strList[tempIndex] = birthday;
                                         xTemp.key = "birthday";
                                         xTemp.value = strList[tempIndex];
@@ -4388,7 +4388,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string firstName = strList[tempIndex].ToString();
+                                        string firstName = strList[tempIndex];
                                         strList[tempIndex] = Regex.Replace(firstName, "[0-9]+$", "");
                                         xTemp.key = "firstName";
                                         xTemp.value = strList[tempIndex];
@@ -4400,7 +4400,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homeCity = strList[tempIndex].ToString();
+                                        string homeCity = strList[tempIndex];
                                         strList[tempIndex] = Regex.Replace(homeCity, "[0-9]+$", "");
                                         xTemp.key = "homeCity";
                                         xTemp.value = strList[tempIndex];
@@ -4412,7 +4412,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homeCountry = strList[tempIndex].ToString();
+                                        string homeCountry = strList[tempIndex];
                                         strList[tempIndex] = Regex.Replace(homeCountry, "[0-9]+$", "");
                                         xTemp.key = "homeCountry";
                                         xTemp.value = strList[tempIndex];
@@ -4424,7 +4424,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homePostalCode = strList[tempIndex].ToString();
+                                        string homePostalCode = strList[tempIndex];
                                         strList[tempIndex] = CutToKeyLength(homePostalCode, el);
                                         xTemp.key = "homePostalCode";
                                         xTemp.value = strList[tempIndex];
@@ -4436,7 +4436,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homeState = strList[tempIndex].ToString();
+                                        string homeState = strList[tempIndex];
                                         strList[tempIndex] = Regex.Replace(homeState, "[0-9]+$", "");
                                         xTemp.key = "homeState";
                                         xTemp.value = strList[tempIndex];
@@ -4448,7 +4448,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homeStreet = strList[tempIndex].ToString();
+                                        string homeStreet = strList[tempIndex];
                                         strList[tempIndex] = CutToKeyLength(homeStreet, el);
                                         xTemp.key = "homeStreet";
                                         xTemp.value = strList[tempIndex];
@@ -4460,7 +4460,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string homeURL = strList[tempIndex].ToString();
+                                        string homeURL = strList[tempIndex];
                                         xTemp.key = "homeURL";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4471,7 +4471,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string jobTitle = strList[tempIndex].ToString();
+                                        string jobTitle = strList[tempIndex];
                                         xTemp.key = "jobTitle";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4483,7 +4483,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string middleName = strList[tempIndex].ToString();
+                                        string middleName = strList[tempIndex];
                                         xTemp.key = "middleName";
                                         xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
                                         listX.Add(xTemp);
@@ -4494,7 +4494,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string lastName = strList[tempIndex].ToString();
+                                        string lastName = strList[tempIndex];
                                         xTemp.key = "lastName";
                                         xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
                                         listX.Add(xTemp);
@@ -4505,7 +4505,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string mobilePhone = strList[tempIndex].ToString();
+                                        string mobilePhone = strList[tempIndex];
                                         xTemp.key = "mobilePhone";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
@@ -4516,7 +4516,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string notesHtml = strList[tempIndex].ToString();
+                                        string notesHtml = strList[tempIndex];
                                         xTemp.key = "notesHtml";
 
                                         string temp = strTemp;
@@ -4544,7 +4544,7 @@ namespace ZimbratoOffice365Migration
                                         int tempIndex = indexTemp + 1;
                                         if (tempIndex < strList.Count())
                                         {
-                                            string notesHtml = strList[tempIndex].ToString();
+                                            string notesHtml = strList[tempIndex];
                                             xTemp.key = "notes";
 
                                             string temp = strTemp;
@@ -4570,7 +4570,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string otherCity = strList[tempIndex].ToString();
+                                        string otherCity = strList[tempIndex];
                                         xTemp.key = "otherCity";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4582,7 +4582,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string otherCountry = strList[tempIndex].ToString();
+                                        string otherCountry = strList[tempIndex];
                                         xTemp.key = "otherCountry";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4594,7 +4594,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string otherPostalCode = strList[tempIndex].ToString();
+                                        string otherPostalCode = strList[tempIndex];
                                         xTemp.key = "otherPostalCode";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
@@ -4607,7 +4607,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string otherState = strList[tempIndex].ToString();
+                                        string otherState = strList[tempIndex];
                                         xTemp.key = "otherState";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4619,7 +4619,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string otherStreet = strList[tempIndex].ToString();
+                                        string otherStreet = strList[tempIndex];
                                         xTemp.key = "otherStreet";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
@@ -4631,7 +4631,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string workCity = strList[tempIndex].ToString();
+                                        string workCity = strList[tempIndex];
                                         xTemp.key = "workCity";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4643,7 +4643,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string workCountry = strList[tempIndex].ToString();
+                                        string workCountry = strList[tempIndex];
                                         xTemp.key = "workCountry";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4655,7 +4655,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string workPostalCode = strList[tempIndex].ToString();
+                                        string workPostalCode = strList[tempIndex];
                                         xTemp.key = "workPostalCode";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
@@ -4668,7 +4668,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string workState = strList[tempIndex].ToString();
+                                        string workState = strList[tempIndex];
                                         xTemp.key = "workState";
                                         xTemp.value = strList[tempIndex];
                                         listX.Add(xTemp);
@@ -4680,7 +4680,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string workStreet = strList[tempIndex].ToString();
+                                        string workStreet = strList[tempIndex];
                                         xTemp.key = "workStreet";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
                                         listX.Add(xTemp);
@@ -4693,7 +4693,7 @@ namespace ZimbratoOffice365Migration
                                     int tempIndex = indexTemp + 1;
                                     if (tempIndex < strList.Count())
                                     {
-                                        string email = strList[tempIndex].ToString();
+                                        string email = strList[tempIndex];
                                         xTemp.key = "email";
                                         xTemp.value = strList[tempIndex];
 
