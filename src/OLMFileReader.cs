@@ -839,7 +839,6 @@ namespace ZimbratoOffice365Migration
         }
         public Aspose.Email.Mapi.MapiMessage CreateMapiMessage(OLMMessageInfo TempMessage)
         {
-            Aspose.Email.Mapi.MapiMessage mapiMessage = new MapiMessage();
             string MimeFile = this.tempPath + "\\empemail.eml";
 
             createeml(MimeFile, TempMessage.MessageInfo.FromEmailAddress, TempMessage.MessageInfo.ToEmailAddress, TempMessage.MessageInfo.BCCEmailAddress, TempMessage.MessageInfo.CcEmailAddress, TempMessage.MessageInfo.ReceivedTime, this.ReverseUnSignedChar(TempMessage.MessageInfo.Subject));
@@ -847,10 +846,8 @@ namespace ZimbratoOffice365Migration
             Aspose.Email.MailMessage mailMessage = Aspose.Email.MailMessage.Load(MimeFile);
             if (TempMessage.MessageInfo.EmailAttachments != null && TempMessage.MessageInfo.EmailAttachments.Count > 0)
             {
-                int count = 0;
                 foreach (Attachments attachment in TempMessage.MessageInfo.EmailAttachments)
                 {
-                    count++;
                     try
                     {
                         string opfName = "";
@@ -894,7 +891,7 @@ namespace ZimbratoOffice365Migration
             {
                 mailMessage.Body = this.ReverseUnSignedChar(TempMessage.MessageInfo.TextBody);
             }
-            mapiMessage = MapiMessage.FromMailMessage(mailMessage);
+            Aspose.Email.Mapi.MapiMessage mapiMessage = MapiMessage.FromMailMessage(mailMessage);
             mapiMessage.MessageClass = "IPM.Note";
             mapiMessage.DeliveryTime = mailMessage.Date;
             mapiMessage.ClientSubmitTime = mailMessage.Date;
@@ -941,8 +938,7 @@ namespace ZimbratoOffice365Migration
             {
                 dateTimeInString = dateTimeInString.Replace("T", " ");
                 dti.LongTimePattern = dateFormat;
-                DateTime myDate = DateTime.Parse(dateTimeInString);
-                return myDate;
+                return DateTime.Parse(dateTimeInString);
             }
             return DateTime.Now;
         }
@@ -953,11 +949,10 @@ namespace ZimbratoOffice365Migration
             {
                 string columnname = el.Name.ToString();
 
-                if (el.Name.ToString() == "messageAttachment")
+                if (columnname == "messageAttachment")
                 {
-                    List<NodeAttibute> tmp = ExtactAttributes(el);
                     Attachments attachment = new Attachments();
-                    attachment.Attachment = tmp;
+                    attachment.Attachment = ExtactAttributes(el);
                     results.Add(attachment);
                 }
             }
@@ -985,9 +980,8 @@ namespace ZimbratoOffice365Migration
 
                 if (columnname == "emailAddress")
                 {
-                    List<NodeAttibute> tmp = ExtactAttributes(el);
                     OLMEmailAddress email = new OLMEmailAddress();
-                    foreach (NodeAttibute t in tmp)
+                    foreach (NodeAttibute t in ExtactAttributes(el))
                     {
                         if (t.Name == "OPFContactEmailAddressType")
                         {
@@ -1006,9 +1000,8 @@ namespace ZimbratoOffice365Migration
                 }
                 else if (columnname == "contactEmailAddress")
                 {
-                    List<NodeAttibute> tmp = ExtactAttributes(el);
                     OLMEmailAddress email = new OLMEmailAddress();
-                    foreach (NodeAttibute t in tmp)
+                    foreach (NodeAttibute t in ExtactAttributes(el))
                     {
                         if (t.Name == "OPFContactEmailAddressType")
                         {
@@ -2494,18 +2487,17 @@ namespace ZimbratoOffice365Migration
             {
                 try
                 {
-                    string FilePath = FileName;
-                    if (File.Exists(FilePath))
+                    if (File.Exists(FileName))
                     {
                         try
                         {
                             if (Path.GetExtension(FileName.ToLower()) == ".eml" || Path.GetExtension(FileName.ToLower()) == ".appt")
                             {
-                                aMailMessage = MapiMessage.FromMailMessage(Aspose.Email.MailMessage.Load(FilePath));
+                                aMailMessage = MapiMessage.FromMailMessage(Aspose.Email.MailMessage.Load(FileName));
                             }
                             else
                             {
-                                MetaParentNode mpn = LoadZimbraMetaData(FilePath);
+                                MetaParentNode mpn = LoadZimbraMetaData(FileName);
                                 Aspose.Email.Mapi.MapiCalendar calendar = new Aspose.Email.Mapi.MapiCalendar();
                                 Aspose.Email.Mapi.MapiTask task = new Aspose.Email.Mapi.MapiTask();
                                 Aspose.Email.Mapi.MapiContact contact = new Aspose.Email.Mapi.MapiContact();
@@ -2879,8 +2871,7 @@ namespace ZimbratoOffice365Migration
                                         }
                                         if (mrn.key == "date")
                                         {
-                                            string time2 = mrn.value;
-                                            emiDate = FromUnixTime(long.Parse(time2));
+                                            emiDate = FromUnixTime(long.Parse(mrn.value));
                                         }
                                     }
                                     if (msgClassForm == "contact")
@@ -3046,8 +3037,7 @@ namespace ZimbratoOffice365Migration
                 BitConverter.ToUInt32(buffer, 4) ^
                 BitConverter.ToUInt32(buffer, 8) ^
                 BitConverter.ToUInt32(buffer, 12);
-            string numberStr = finalNumber.ToString("X");
-            return numberStr;
+            return finalNumber.ToString("X");
         }
 
         public static bool IsNumeric(string s)
@@ -3102,8 +3092,7 @@ namespace ZimbratoOffice365Migration
                 try
                 {
 
-                    string FilePath = FileName;
-                    if (File.Exists(FilePath))
+                    if (File.Exists(FileName))
                     {
                         try
                         {
@@ -3114,11 +3103,11 @@ namespace ZimbratoOffice365Migration
                             {
                                 if (Path.GetExtension(FileName.ToLower()) == ".eml" || Path.GetExtension(FileName.ToLower()) == ".appt")
                                 {
-                                    aMailMessage = MapiMessage.FromMailMessage(Aspose.Email.MailMessage.Load(FilePath));
+                                    aMailMessage = MapiMessage.FromMailMessage(Aspose.Email.MailMessage.Load(FileName));
                                 }
                                 else
                                 {
-                                    MetaParentNode mpn = LoadZimbraMetaData(FilePath);
+                                    MetaParentNode mpn = LoadZimbraMetaData(FileName);
                                     mapiCalendar = new Aspose.Email.Mapi.MapiCalendar();
                                     mapiTask = new Aspose.Email.Mapi.MapiTask();
                                     mapiContact = new Aspose.Email.Mapi.MapiContact();
@@ -3491,8 +3480,7 @@ namespace ZimbratoOffice365Migration
                                             }
                                             if (mrn.key == "date")
                                             {
-                                                string time2 = mrn.value;
-                                                emiDate = FromUnixTime(long.Parse(time2));
+                                                emiDate = FromUnixTime(long.Parse(mrn.value));
                                             }
                                         }
                                         if (msgClassForm == "contact")
@@ -4023,8 +4011,7 @@ namespace ZimbratoOffice365Migration
                                             }
                                             if (mrn.key == "date")
                                             {
-                                                string time2 = mrn.value;
-                                                emiDate = FromUnixTime(long.Parse(time2));
+                                                emiDate = FromUnixTime(long.Parse(mrn.value));
                                             }
                                         }
                                         if (msgClassForm == "contact")
@@ -4207,7 +4194,6 @@ namespace ZimbratoOffice365Migration
         public MetaParentNode LoadZimbraMetaData(string filepath)
         {
             MetaParentNode mrp = null;
-            MetaParentNode mrp2 = new MetaParentNode();
             using (StreamReader sr = new StreamReader(filepath))
             {
                 JObject jObject = JObject.Load(new JsonTextReader(sr));
@@ -4708,42 +4694,37 @@ namespace ZimbratoOffice365Migration
                     }
                     else if (node == "sender")
                     {
-                        string strTemp = nodes[node];
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "sender";
-                        xTemp.value = strTemp;
+                        xTemp.value = nodes[node];
                         listX.Add(xTemp);
                     }
                     else if (node == "date")
                     {
-                        string strTemp = nodes[node];
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "date";
-                        xTemp.value = strTemp;
+                        xTemp.value = nodes[node];
                         listX.Add(xTemp);
                     }
                     else if (node == "type")
                     {
-                        string strTemp = nodes[node];
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "type";
-                        xTemp.value = strTemp;
+                        xTemp.value = nodes[node];
                         listX.Add(xTemp);
                     }
                     else if (node == "subject")
                     {
-                        string strTemp = nodes[node];
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "subject";
-                        xTemp.value = strTemp;
+                        xTemp.value = nodes[node];
                         listX.Add(xTemp);
                     }
                     else if (node == "Path")
                     {
-                        string strTemp = nodes[node];
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "Path";
-                        xTemp.value = strTemp;
+                        xTemp.value = nodes[node];
                         listX.Add(xTemp);
                     }
                 }
@@ -4822,45 +4803,35 @@ namespace ZimbratoOffice365Migration
                         result.messagetype = "email";
                         if (el.HasElements)
                         {
-                            EmailInfoData result1 = new EmailInfoData();
-                            result1 = ParseEmailData(el);
-                            result.MessageInfo = result1;
+                            result.MessageInfo = ParseEmailData(el);
                         }
                         break;
                     case "contact":
                         result.messagetype = "contact";
                         if (el.HasElements)
                         {
-                            ContactInfoData newdata = new ContactInfoData();
-                            newdata = ParseContactData(el);
-                            oldm1.Add(newdata);
+                            oldm1.Add(ParseContactData(el));
                         }
                         break;
                     case "appointment":
                         result.messagetype = "appointment";
                         if (el.HasElements)
                         {
-                            AppointmentInfoData aen = new AppointmentInfoData();
-                            aen = ParseAppointmentData(el);
-                            oldm2.Add(aen);
+                            oldm2.Add(ParseAppointmentData(el));
                         }
                         break;
                     case "task":
                         result.messagetype = "task";
                         if (el.HasElements)
                         {
-                            TaskInfoData aen = new TaskInfoData();
-                            aen = ParseTaskData(el);
-                            oldm3.Add(aen);
+                            oldm3.Add(ParseTaskData(el));
                         }
                         break;
                     case "note":
                         result.messagetype = "note";
                         if (el.HasElements)
                         {
-                            NoteInfoData newdata = new NoteInfoData();
-                            newdata = ParseNoteData(el);
-                            oldm4.Add(newdata);
+                            oldm4.Add(ParseNoteData(el));
                         }
                         break;
                     default:
