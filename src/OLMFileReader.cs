@@ -308,11 +308,11 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses1 = MapiEmailAddressToString(contactInfoData.OPFContactCopyDefaultIMAddress);
-                        if (emailaddresses1 != null && emailaddresses1.Count > 0)
+                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyDefaultIMAddress);
+                        if (emailaddresses != null && emailaddresses.Count > 0)
                         {
-                            mapiContact.ElectronicAddresses.DefaultEmailAddress.DisplayName = emailaddresses1[0].DisplayName;
-                            mapiContact.ElectronicAddresses.DefaultEmailAddress.EmailAddress = emailaddresses1[0].Address;
+                            mapiContact.ElectronicAddresses.DefaultEmailAddress.DisplayName = emailaddresses[0].DisplayName;
+                            mapiContact.ElectronicAddresses.DefaultEmailAddress.EmailAddress = emailaddresses[0].Address;
                         }
                     }
                     catch (Exception ex)
@@ -329,11 +329,11 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses2 = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList1);
-                        if (emailaddresses2 != null && emailaddresses2.Count > 0)
+                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList1);
+                        if (emailaddresses != null && emailaddresses.Count > 0)
                         {
-                            mapiContact.ElectronicAddresses.Email2.DisplayName = emailaddresses2[0].DisplayName;
-                            mapiContact.ElectronicAddresses.Email2.EmailAddress = emailaddresses2[0].Address;
+                            mapiContact.ElectronicAddresses.Email2.DisplayName = emailaddresses[0].DisplayName;
+                            mapiContact.ElectronicAddresses.Email2.EmailAddress = emailaddresses[0].Address;
                         }
                     }
                     catch (Exception ex)
@@ -346,11 +346,11 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses3 = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList2);
-                        if (emailaddresses3 != null && emailaddresses3.Count > 0)
+                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList2);
+                        if (emailaddresses != null && emailaddresses.Count > 0)
                         {
-                            mapiContact.ElectronicAddresses.Email3.DisplayName = emailaddresses3[0].DisplayName;
-                            mapiContact.ElectronicAddresses.Email3.EmailAddress = emailaddresses3[0].Address;
+                            mapiContact.ElectronicAddresses.Email3.DisplayName = emailaddresses[0].DisplayName;
+                            mapiContact.ElectronicAddresses.Email3.EmailAddress = emailaddresses[0].Address;
                         }
                     }
                     catch (Exception ex)
@@ -4154,12 +4154,12 @@ namespace ZimbratoOffice365Migration
                 string regexString = first + ":" + "(.*)" + last;
                 if (!string.IsNullOrEmpty(regexString))
                 {
-                    MatchCollection matchedAuthors = Regex.Matches(results, regexString);
+                    MatchCollection matches = Regex.Matches(results, regexString);
                     try
                     {
-                        if (matchedAuthors.Count > 0)
+                        if (matches.Count > 0)
                         {
-                            foreach (Match match in matchedAuthors)
+                            foreach (Match match in matches)
                             {
                                 outResults += match.Value;
                             }
@@ -4201,14 +4201,14 @@ namespace ZimbratoOffice365Migration
 
                 ParseJson(jObject, nodes, "");
                 mrp = new MetaParentNode();
-                List<MetaRootNode> listMnr = new List<MetaRootNode>();
-                List<MetaRootNode> listX = new List<MetaRootNode>();
+                List<MetaRootNode> nodeList = new List<MetaRootNode>();
+                List<MetaRootNode> metadataList = new List<MetaRootNode>();
                 foreach (string node in nodes.Keys)
                 {
                     MetaRootNode mtemp = new MetaRootNode();
                     mtemp.key = node;
                     mtemp.value = nodes[node];
-                    listMnr.Add(mtemp);
+                    nodeList.Add(mtemp);
                     if (node == "metadata")
                     {
                         string strTemp = nodes[node];
@@ -4228,7 +4228,7 @@ namespace ZimbratoOffice365Migration
                                     {
                                         xTemp.key = "TimeZone";
                                         xTemp.value = el.Substring(5, el.Length - 5);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (tempCompareValue == "et") //end time
@@ -4240,7 +4240,7 @@ namespace ZimbratoOffice365Migration
                                         strt_date = strt_date.Substring(0, strt_date.Length - 1);
                                         xTemp.key = "enddate";
                                         xTemp.value = strt_date;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (tempCompareValue == "st") // start time
@@ -4252,7 +4252,7 @@ namespace ZimbratoOffice365Migration
                                         start_date = start_date.Substring(0, start_date.Length - 1);
                                         xTemp.key = "startdate";
                                         xTemp.value = start_date;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("desc"))
@@ -4279,7 +4279,7 @@ namespace ZimbratoOffice365Migration
                                             temp = strList[tempIndex];
                                         }
                                         xTemp.value = temp;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("descH"))
@@ -4306,7 +4306,7 @@ namespace ZimbratoOffice365Migration
                                             temp = strList[tempIndex];
                                         }
                                         xTemp.value = temp;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (tempCompareValue == "frag")
@@ -4318,7 +4318,7 @@ namespace ZimbratoOffice365Migration
                                         frag = frag.Substring(0, frag.Length - 1);
                                         xTemp.key = "frag";
                                         xTemp.value = frag;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (tempCompareValue == "l")
@@ -4330,7 +4330,7 @@ namespace ZimbratoOffice365Migration
                                         loc = loc.Substring(0, loc.Length - 1);
                                         xTemp.key = "location";
                                         xTemp.value = loc;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (tempCompareValue == "status")
@@ -4342,7 +4342,7 @@ namespace ZimbratoOffice365Migration
                                         status = status.Substring(0, status.Length - 1);
                                         xTemp.key = "status";
                                         xTemp.value = status;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("company"))
@@ -4354,7 +4354,7 @@ namespace ZimbratoOffice365Migration
                                         comp_name = comp_name.Substring(0, comp_name.Length - 1);
                                         xTemp.key = "company";
                                         xTemp.value = comp_name;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("birthday"))
@@ -4366,7 +4366,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = birthday;
                                         xTemp.key = "birthday";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("firstName"))
@@ -4378,7 +4378,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = Regex.Replace(firstName, "[0-9]+$", "");
                                         xTemp.key = "firstName";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homeCity"))
@@ -4390,7 +4390,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = Regex.Replace(homeCity, "[0-9]+$", "");
                                         xTemp.key = "homeCity";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homeCountry"))
@@ -4402,7 +4402,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = Regex.Replace(homeCountry, "[0-9]+$", "");
                                         xTemp.key = "homeCountry";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homePostalCode"))
@@ -4414,7 +4414,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = CutToKeyLength(homePostalCode, el);
                                         xTemp.key = "homePostalCode";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homeState"))
@@ -4426,7 +4426,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = Regex.Replace(homeState, "[0-9]+$", "");
                                         xTemp.key = "homeState";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homeStreet"))
@@ -4438,7 +4438,7 @@ namespace ZimbratoOffice365Migration
                                         strList[tempIndex] = CutToKeyLength(homeStreet, el);
                                         xTemp.key = "homeStreet";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("homeURL"))
@@ -4449,7 +4449,7 @@ namespace ZimbratoOffice365Migration
                                         string homeURL = strList[tempIndex];
                                         xTemp.key = "homeURL";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("jobTitle"))
@@ -4460,7 +4460,7 @@ namespace ZimbratoOffice365Migration
                                         string jobTitle = strList[tempIndex];
                                         xTemp.key = "jobTitle";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
 
@@ -4472,7 +4472,7 @@ namespace ZimbratoOffice365Migration
                                         string middleName = strList[tempIndex];
                                         xTemp.key = "middleName";
                                         xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("lastName"))
@@ -4483,7 +4483,7 @@ namespace ZimbratoOffice365Migration
                                         string lastName = strList[tempIndex];
                                         xTemp.key = "lastName";
                                         xTemp.value = Regex.Replace(strList[tempIndex], "[0-9]+$", "");
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("mobilePhone"))
@@ -4494,7 +4494,7 @@ namespace ZimbratoOffice365Migration
                                         string mobilePhone = strList[tempIndex];
                                         xTemp.key = "mobilePhone";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 if (strList[indexTemp].Contains("notesHtml"))
@@ -4520,7 +4520,7 @@ namespace ZimbratoOffice365Migration
                                             temp = strList[tempIndex];
                                         }
                                         xTemp.value = temp;
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
                                     }
                                 }
                                 else
@@ -4547,7 +4547,7 @@ namespace ZimbratoOffice365Migration
                                                 temp = strList[tempIndex];
                                             }
                                             xTemp.value = temp;
-                                            listX.Add(xTemp);
+                                            metadataList.Add(xTemp);
                                         }
                                     }
                                 }
@@ -4559,7 +4559,7 @@ namespace ZimbratoOffice365Migration
                                         string otherCity = strList[tempIndex];
                                         xTemp.key = "otherCity";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4571,7 +4571,7 @@ namespace ZimbratoOffice365Migration
                                         string otherCountry = strList[tempIndex];
                                         xTemp.key = "otherCountry";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4583,7 +4583,7 @@ namespace ZimbratoOffice365Migration
                                         string otherPostalCode = strList[tempIndex];
                                         xTemp.key = "otherPostalCode";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4596,7 +4596,7 @@ namespace ZimbratoOffice365Migration
                                         string otherState = strList[tempIndex];
                                         xTemp.key = "otherState";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4608,7 +4608,7 @@ namespace ZimbratoOffice365Migration
                                         string otherStreet = strList[tempIndex];
                                         xTemp.key = "otherStreet";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4620,7 +4620,7 @@ namespace ZimbratoOffice365Migration
                                         string workCity = strList[tempIndex];
                                         xTemp.key = "workCity";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4632,7 +4632,7 @@ namespace ZimbratoOffice365Migration
                                         string workCountry = strList[tempIndex];
                                         xTemp.key = "workCountry";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4644,7 +4644,7 @@ namespace ZimbratoOffice365Migration
                                         string workPostalCode = strList[tempIndex];
                                         xTemp.key = "workPostalCode";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4657,7 +4657,7 @@ namespace ZimbratoOffice365Migration
                                         string workState = strList[tempIndex];
                                         xTemp.key = "workState";
                                         xTemp.value = strList[tempIndex];
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4669,7 +4669,7 @@ namespace ZimbratoOffice365Migration
                                         string workStreet = strList[tempIndex];
                                         xTemp.key = "workStreet";
                                         xTemp.value = CutToKeyLength(strList[tempIndex], el);
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4684,7 +4684,7 @@ namespace ZimbratoOffice365Migration
                                         xTemp.value = strList[tempIndex];
 
                                         xTemp.value = Regex.Replace(xTemp.value, "[0-9]+$", "");
-                                        listX.Add(xTemp);
+                                        metadataList.Add(xTemp);
 
                                     }
                                 }
@@ -4697,39 +4697,39 @@ namespace ZimbratoOffice365Migration
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "sender";
                         xTemp.value = nodes[node];
-                        listX.Add(xTemp);
+                        metadataList.Add(xTemp);
                     }
                     else if (node == "date")
                     {
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "date";
                         xTemp.value = nodes[node];
-                        listX.Add(xTemp);
+                        metadataList.Add(xTemp);
                     }
                     else if (node == "type")
                     {
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "type";
                         xTemp.value = nodes[node];
-                        listX.Add(xTemp);
+                        metadataList.Add(xTemp);
                     }
                     else if (node == "subject")
                     {
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "subject";
                         xTemp.value = nodes[node];
-                        listX.Add(xTemp);
+                        metadataList.Add(xTemp);
                     }
                     else if (node == "Path")
                     {
                         MetaRootNode xTemp = new MetaRootNode();
                         xTemp.key = "Path";
                         xTemp.value = nodes[node];
-                        listX.Add(xTemp);
+                        metadataList.Add(xTemp);
                     }
                 }
-                mrp.Node = listMnr;
-                mrp.Metadata = listX;
+                mrp.Node = nodeList;
+                mrp.Metadata = metadataList;
             }
             return mrp;
         }
@@ -4741,15 +4741,15 @@ namespace ZimbratoOffice365Migration
                 try
                 {
                     string raw = "";
-                    String temppath1 = tempPath + "\\" + FileName;
-                    if (File.Exists(temppath1))
+                    String temppath = tempPath + "\\" + FileName;
+                    if (File.Exists(temppath))
                     {
-                        System.IO.StreamReader tempstring = new System.IO.StreamReader(temppath1);
+                        System.IO.StreamReader tempstring = new System.IO.StreamReader(temppath);
                         raw = tempstring.ReadToEnd();
                         raw = RemoveUnSignedChar(raw);
                         tempstring.Close();
-                        System.IO.File.WriteAllText(temppath1, raw);
-                        XmlReader reader = XmlReader.Create(temppath1);
+                        System.IO.File.WriteAllText(temppath, raw);
+                        XmlReader reader = XmlReader.Create(temppath);
                         XDocument document = XDocument.Load(reader);
                         TempMessage = ParseOLMFile(document.Root);
                         reader.Close();
@@ -4768,13 +4768,13 @@ namespace ZimbratoOffice365Migration
             try
             {
                 string raw = "";
-                String temppath1 = tempPath + "\\" + entry.FileName;
-                System.IO.StreamReader tempstring = new System.IO.StreamReader(temppath1);
+                String temppath = tempPath + "\\" + entry.FileName;
+                System.IO.StreamReader tempstring = new System.IO.StreamReader(temppath);
                 raw = tempstring.ReadToEnd();
                 raw = RemoveUnSignedChar(raw);
                 tempstring.Close();
-                System.IO.File.WriteAllText(temppath1, raw);
-                XmlReader reader = XmlReader.Create(temppath1);
+                System.IO.File.WriteAllText(temppath, raw);
+                XmlReader reader = XmlReader.Create(temppath);
                 XDocument document = XDocument.Load(reader);
                 TempMessage = ParseOLMFile(document.Root);
                 reader.Close();
@@ -4789,10 +4789,10 @@ namespace ZimbratoOffice365Migration
         public OLMMessageInfo ParseOLMFile(XElement node)
         {
             OLMMessageInfo result = new OLMMessageInfo();
-            List<ContactInfoData> oldm1 = new List<ContactInfoData>();
-            List<AppointmentInfoData> oldm2 = new List<AppointmentInfoData>();
-            List<TaskInfoData> oldm3 = new List<TaskInfoData>();
-            List<NoteInfoData> oldm4 = new List<NoteInfoData>();
+            List<ContactInfoData> contactList = new List<ContactInfoData>();
+            List<AppointmentInfoData> appointmentList = new List<AppointmentInfoData>();
+            List<TaskInfoData> taskList = new List<TaskInfoData>();
+            List<NoteInfoData> noteList = new List<NoteInfoData>();
             foreach (XElement el in node.Elements())
             {
                 string columnname = el.Name.ToString();
@@ -4810,28 +4810,28 @@ namespace ZimbratoOffice365Migration
                         result.messagetype = "contact";
                         if (el.HasElements)
                         {
-                            oldm1.Add(ParseContactData(el));
+                            contactList.Add(ParseContactData(el));
                         }
                         break;
                     case "appointment":
                         result.messagetype = "appointment";
                         if (el.HasElements)
                         {
-                            oldm2.Add(ParseAppointmentData(el));
+                            appointmentList.Add(ParseAppointmentData(el));
                         }
                         break;
                     case "task":
                         result.messagetype = "task";
                         if (el.HasElements)
                         {
-                            oldm3.Add(ParseTaskData(el));
+                            taskList.Add(ParseTaskData(el));
                         }
                         break;
                     case "note":
                         result.messagetype = "note";
                         if (el.HasElements)
                         {
-                            oldm4.Add(ParseNoteData(el));
+                            noteList.Add(ParseNoteData(el));
                         }
                         break;
                     default:
@@ -4843,10 +4843,10 @@ namespace ZimbratoOffice365Migration
                 }
             }
 
-            result.ContactInfo = oldm1;
-            result.appointmentList = oldm2;
-            result.taskList = oldm3;
-            result.noteList = oldm4;
+            result.ContactInfo = contactList;
+            result.appointmentList = appointmentList;
+            result.taskList = taskList;
+            result.noteList = noteList;
             return result;
         }
     }
