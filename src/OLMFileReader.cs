@@ -4174,7 +4174,7 @@ namespace ZimbratoOffice365Migration
 
             }
             previous = first + previous + ":";
-            //step 3: remove anything out of json object
+            //remove anything out of json object
             if (!string.IsNullOrEmpty(outResults) && outResults.Length > previous.Length)
             {
                 outResults = outResults.Substring(previous.Length, outResults.Length - previous.Length - (last.Length));
