@@ -291,7 +291,7 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyDefaultEmailAddress);
+                        Aspose.Email.MailAddressCollection emailaddresses = EmailAddressToMailAddressCollection(contactInfoData.OPFContactCopyDefaultEmailAddress);
                         if (emailaddresses != null && emailaddresses.Count > 0)
                         {
                             mapiContact.ElectronicAddresses.Email1.DisplayName = emailaddresses[0].DisplayName;
@@ -308,7 +308,7 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyDefaultIMAddress);
+                        Aspose.Email.MailAddressCollection emailaddresses = EmailAddressToMailAddressCollection(contactInfoData.OPFContactCopyDefaultIMAddress);
                         if (emailaddresses != null && emailaddresses.Count > 0)
                         {
                             mapiContact.ElectronicAddresses.DefaultEmailAddress.DisplayName = emailaddresses[0].DisplayName;
@@ -329,7 +329,7 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList1);
+                        Aspose.Email.MailAddressCollection emailaddresses = EmailAddressToMailAddressCollection(contactInfoData.OPFContactCopyEmailAddressList1);
                         if (emailaddresses != null && emailaddresses.Count > 0)
                         {
                             mapiContact.ElectronicAddresses.Email2.DisplayName = emailaddresses[0].DisplayName;
@@ -346,7 +346,7 @@ namespace ZimbratoOffice365Migration
                 {
                     try
                     {
-                        Aspose.Email.MailAddressCollection emailaddresses = MapiEmailAddressToString(contactInfoData.OPFContactCopyEmailAddressList2);
+                        Aspose.Email.MailAddressCollection emailaddresses = EmailAddressToMailAddressCollection(contactInfoData.OPFContactCopyEmailAddressList2);
                         if (emailaddresses != null && emailaddresses.Count > 0)
                         {
                             mapiContact.ElectronicAddresses.Email3.DisplayName = emailaddresses[0].DisplayName;
@@ -2365,7 +2365,7 @@ namespace ZimbratoOffice365Migration
 
             return str;
         }
-        public Aspose.Email.MailAddressCollection MapiEmailAddressToString(System.Collections.Generic.List<OLMEmailAddress> email)
+        public Aspose.Email.MailAddressCollection EmailAddressToMailAddressCollection(System.Collections.Generic.List<OLMEmailAddress> email)
         {
             Aspose.Email.MailAddressCollection emailAddress = new Aspose.Email.MailAddressCollection();
             if (email != null)
